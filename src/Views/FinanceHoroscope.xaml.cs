@@ -1,0 +1,74 @@
+using DailyHoroscopeMobile.Classes;
+using DailyHoroscopeMobile.Function_Classes;
+using DailyHoroscopeMobile.Models.Global;
+using System;
+using System.Globalization;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DailyHoroscopeMobile.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class FinanceHoroscope : ContentPage
+    {
+        public static string DateTimeZone;
+        public static DateTime DynamicDate;
+        public static string Sign;
+        public FinanceHoroscope()
+        {
+            InitializeComponent();
+            displaydata();
+           
+        }
+       
+
+        public void displaydata()
+        {
+            var GetDatafunctionsInstance = GetDatafunctions.Instance;
+            // Loads the moon data for the current moment first, because the Currentpos label below
+            // reads CurrentSign, MoonPosition and Minutes from it.
+            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.DateTimeNow);
+            NavigationPage.SetHasNavigationBar(this, false);
+            NavigationPage.SetHasBackButton(this, false);
+
+
+            Currentdate.Text = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date.ToString("dd MMMM yyyy");
+            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscopeMobile.Models.Global.DailyHoroscope.UserSign), DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date);
+            SunSignImage.Source = DailyHoroscopeMobile.Models.Global.DailyHoroscope.UserSign.ToLower() + ".png";
+            // Produces text such as "Taurus 12° 30'", with degrees and then arc minutes.
+            Currentpos.Text = DailyHoroscopeMobile.Models.Global.DailyHoroscope.CurrentSign + " " + DailyHoroscopeMobile.Models.Global.DailyHoroscope.MoonPosition.ToString() + "° " + DailyHoroscopeMobile.Models.Global.DailyHoroscope.Minutes + "'";
+        }
+        public string ToTitleCase(string str)
+        {
+            // Lowercasing first matters because ToTitleCase leaves all-caps words as they are.
+            // With it, "ARIES" becomes "Aries". A null str throws here.
+            return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(str.ToLower());
+        }
+
+        private async void NextDay_Clicked(object sender, EventArgs e)
+        {
+            // Date strips the time of day, so each press moves exactly one calendar day forward
+            // from midnight. The date and DayName are set before the data is fetched so the next
+            // page reads matching values.
+            DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date.AddDays(1);
+            DailyHoroscopeMobile.Models.Global.DailyHoroscope.DayName = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.ToString("dddd");
+            var GetDatafunctionsInstance = GetDatafunctions.Instance;
+            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate);
+            // The new page is pushed before this one is removed, so the stack never lacks a page.
+            // Back then skips the earlier day.
+            await Navigation.PushAsync(new Views.NextdayFinance(),false);
+            Navigation.RemovePage(this);
+        }
+
+        private async void ImageButton_Clicked_1(object sender, EventArgs e)
+        {
+            await Xamarin.Essentials.Browser.OpenAsync("https://developer.example/", BrowserLaunchMode.External);
+        }
+
+        private async void ImageButton_Clicked_2(object sender, EventArgs e)
+        {
+            await Xamarin.Essentials.Browser.OpenAsync("https://horoscope-publisher.example/", BrowserLaunchMode.External);
+        }
+    }
+}
