@@ -1,5 +1,4 @@
 using DailyHoroscopeMobile.Models;
-using Plugin.InputKit.Shared.Controls;
 using SQLite;
 using System.Collections.Generic;
 

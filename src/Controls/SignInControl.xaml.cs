@@ -50,7 +50,7 @@ namespace DailyHoroscopeMobile.Controls
 
                 if (await SignInStep1(userLoginInfo))
                 {
-                    Globals.ClosePopup();
+                    Global.ClosePopup();
                     await Navigation.PopModalAsync();
                 }
             }

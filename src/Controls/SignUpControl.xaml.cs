@@ -65,7 +65,7 @@ namespace DailyHoroscopeMobile.Controls
 
                     userLoginInfo.EmailId = emailId.Trim();
 
-                    userLoginInfo.Password = Encryption.Encrypt(password.Trim(), "Sorry, can't share the password");
+                    userLoginInfo.Password = Encryption.Encrypt(password.Trim(), "ENCRYPTION_KEY_PLACEHOLDER");
 
                     userLoginInfo.Platform = AuthPlatform.Email;
 
@@ -73,7 +73,7 @@ namespace DailyHoroscopeMobile.Controls
 
                     if (signup)
                     {
-                        DailyHoroscopeMobile.Classes.Globals.ClosePopup(); 
+                        DailyHoroscopeMobile.Models.Global.ClosePopup(); 
 
                         await Navigation.PopModalAsync();
                     }

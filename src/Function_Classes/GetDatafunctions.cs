@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using AstrobixDat;
 using Calculator202x;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using HoroCalc202x;
 
 namespace DailyHoroscopeMobile.Function_Classes

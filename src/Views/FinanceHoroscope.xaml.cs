@@ -1,6 +1,6 @@
 using DailyHoroscopeMobile.Classes;
 using DailyHoroscopeMobile.Function_Classes;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using System;
 using System.Globalization;
 using Xamarin.Essentials;
@@ -26,9 +26,9 @@ namespace DailyHoroscopeMobile.Views
         public void displaydata()
         {
             var GetDatafunctionsInstance = GetDatafunctions.Instance;
-            // Loads the moon data for the current moment first, because the Currentpos label below
+            // Loads the moon data for the finance date first, because the Currentpos label below
             // reads CurrentSign, MoonPosition and Minutes from it.
-            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.DateTimeNow);
+            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
 

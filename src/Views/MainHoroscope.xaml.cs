@@ -1,5 +1,5 @@
 using DailyHoroscopeMobile.Function_Classes;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using DailyHoroscopeMobile.ViewModels;
 using Rg.Plugins.Popup.Services;
 using System;

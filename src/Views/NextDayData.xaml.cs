@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DailyHoroscopeMobile.Function_Classes;
 using DailyHoroscopeMobile.Models;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,7 @@
 using AstrobixDat;
 using DailyHoroscopeMobile.Function_Classes;
 using DailyHoroscopeMobile.Models;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using DailyHoroscopeMobile.ViewModels;
 using System;
 using System.Globalization;

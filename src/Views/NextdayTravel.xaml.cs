@@ -1,7 +1,6 @@
 using AstrobixDat;
-using DailyHoroscopeMobile.CusLib;
 using DailyHoroscopeMobile.Function_Classes;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using DailyHoroscopeMobile.ViewModels;
 using System;
 using Xamarin.Essentials;

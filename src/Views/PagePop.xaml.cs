@@ -18,7 +18,7 @@ namespace DailyHoroscopeMobile.Views
 
         string CountryName;
 
-         string GetCitiesURL = "http://horoscope-service.example/api/getcities";
+         string GetCitiesURL = Constants.AppConstants.ServiceUrl + "/api/getcities?country=[country]&cit=[cit]";
 
         
         public PagePop( string country)
@@ -39,7 +39,7 @@ namespace DailyHoroscopeMobile.Views
             // rather than adding to them.
             List<string> citiesList = new List<string>();
             string URL = GetCitiesURL.Replace("[country]", CountryName).Replace("[cit]", EntryCity.Text);
-            RestSharp.RestClient client = new RestSharp.RestClient("https://horoscope-service.example");
+            RestSharp.RestClient client = new RestSharp.RestClient(Constants.AppConstants.ServiceUrl);
 
             var request = new RestSharp.RestRequest(URL, RestSharp.Method.GET);
 

@@ -1,4 +1,4 @@
-using DailyHoroscopeMobile.Models.UserDataModel;
+using static DailyHoroscopeMobile.Models.UserDataModel;
 using DailyHoroscopeMobile.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

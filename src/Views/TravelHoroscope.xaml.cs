@@ -3,12 +3,10 @@ using System.Globalization;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.Global;
 using DailyHoroscopeMobile.DataBase;
 using DailyHoroscopeMobile.Function_Classes;
-using DailyHoroscopeMobile.DataBase;
 using DailyHoroscopeMobile.ViewModels;
-using DailyHoroscopeMobile.Class;
 
 namespace DailyHoroscopeMobile.Views
 {
@@ -28,9 +26,8 @@ namespace DailyHoroscopeMobile.Views
 
         public void display()
         {
-            // Data is loaded for the current moment, not for the chosen date, before the labels
-            // below read it.
-            GetDatafunctions.Instance.GetCurrentRashidata(Models.Global.DailyHoroscope.DateTimeNow);
+            // Data is loaded for the travel date before the labels below read it.
+            GetDatafunctions.Instance.GetCurrentRashidata(Models.Global.DailyHoroscope.Trevaldate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
             Currentdate.Text = Models.Global.DailyHoroscope.Trevaldate.Date.ToString("dd MMMM yyyy");

@@ -3,11 +3,10 @@ using System.Threading.Tasks;
 using AstrobixDat;
 using DailyHoroscopeMobile.Classes;
 using DailyHoroscopeMobile.Constants;
-using DailyHoroscopeMobile.Dependencies;
 using DailyHoroscopeMobile.Function_Classes;
 using DailyHoroscopeMobile.Models;
-using DailyHoroscopeMobile.Models.ApplikeModel;
-using DailyHoroscopeMobile.Models.Global;
+using static DailyHoroscopeMobile.Models.ApplikeModel;
+using static DailyHoroscopeMobile.Models.Global;
 using DailyHoroscopeMobile.Pages;
 using DailyHoroscopeMobile.Views;
 using DailyHoroscopeMobile.Views.PopupPages;
@@ -73,12 +72,12 @@ namespace DailyHoroscopeMobile.UI.Pages
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            Applike obj = Applike.Get();
+            Applike obj = ApplikeModel.Get();
             // The rating popup shows only if the user has not opted out and the like count has
             // reached 6.
             if (!obj.IsNeverShow && obj.LikeCount >= 6)
             {
-                PopupNavigation.Instance.PushAsync(new LikeAppPopUp());
+                PopupNavigation.Instance.PushAsync(new RateAppPopUp());
             }
             else
             {

@@ -1,0 +1,34 @@
+// Stand-in for the Microsoft.AppCenter, .Analytics and .Crashes packages (not served here): the
+// analytics service is not rebuilt; Start records nothing and TrackError keeps the errors in memory.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.AppCenter
+{
+    public static class AppCenter
+    {
+        public static void Start(string appSecret, params Type[] services)
+        {
+        }
+    }
+}
+
+namespace Microsoft.AppCenter.Analytics
+{
+    public class Analytics
+    {
+    }
+}
+
+namespace Microsoft.AppCenter.Crashes
+{
+    public class Crashes
+    {
+        public static List<Exception> TrackedErrors { get; } = new List<Exception>();
+
+        public static void TrackError(Exception exception, IDictionary<string, string> properties = null)
+        {
+            TrackedErrors.Add(exception);
+        }
+    }
+}
