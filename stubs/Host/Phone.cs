@@ -40,6 +40,7 @@ namespace Host
             Device.PlatformServices = services;
             Device.Info = new PhoneScreen();
             Device.SetIdiom(TargetIdiom.Phone);
+            Ticker.SetDefault(services.CreateTicker());
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
             DependencyService.RegisterSingleton<IDeserializer>(new PropertiesStore());
             DependencyService.RegisterSingleton<IAdInterstitial>(new AdInterstitial());
