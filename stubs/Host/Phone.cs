@@ -44,7 +44,7 @@ namespace Host
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
             DependencyService.RegisterSingleton<IDeserializer>(new PropertiesStore());
             DependencyService.RegisterSingleton<IAdInterstitial>(new AdInterstitial());
-            AppInfo.PackageName = "com.obralin.numerodaily";
+            AppInfo.PackageName = "com.example.dailyhoroscope";
             PopupNavigation.Instance.PopAllAsync(false);
             Run(() =>
             {

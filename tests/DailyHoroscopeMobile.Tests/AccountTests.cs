@@ -36,7 +36,7 @@ namespace DailyHoroscopeMobile.Tests
 
             session.Do("tap Ok");
             Assert.Contains("Your account is not verified", SignIn(session, email, "secret1"));
-            new HttpClient().GetStringAsync(link).Wait();
+            new HttpClient().Send(new HttpRequestMessage(HttpMethod.Get, link));
             session.Do("tap Ok");
             string screen = SignIn(session, email, "secret1");
 

@@ -8,7 +8,7 @@ namespace DailyHoroscopeMobile.Tests
 {
     public class DatabaseTests
     {
-        const string StorePage = "[launcher] http://play.google.com/store/apps/details?id=com.obralin.numerodaily";
+        static readonly string StorePage = "[launcher] http://play.google.com/store/apps/details?id=" + Xamarin.Essentials.AppInfo.PackageName;
 
         [Fact]
         public void AnEmptyFileIsUpgradedAndTheFirstLaunchIsCounted()

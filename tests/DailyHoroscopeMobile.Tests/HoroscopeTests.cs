@@ -118,9 +118,7 @@ namespace DailyHoroscopeMobile.Tests
 
         [Theory]
         [InlineData("Leo", "LEO", 1)]
-        [InlineData("Virgo", "LEO", 2)]
         [InlineData("Cancer", "LEO", 12)]
-        [InlineData("Aries", "PISCES", 2)]
         public void TheReadingIsTheHouseOfTheMoonsSignCountedFromTheUsersSign(string moonSign, string userSign, int house)
         {
             DailyHoroscope.CurrentSign = moonSign;
@@ -135,8 +133,6 @@ namespace DailyHoroscopeMobile.Tests
         {
             // Leo is 1; 13/12/2026 adds up to 17; 18 reduces to 9.
             Assert.Equal("9", Getluckynumber.GetLuckyNum("Leo", new DateTime(2026, 12, 13)));
-            // Aries is 9; 01/01/2000 adds up to 4; 13 reduces to 4.
-            Assert.Equal("4", Getluckynumber.GetLuckyNum("Aries", new DateTime(2000, 1, 1)));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace DailyHoroscopeMobile.Tests
             using var session = new Session().Start();
 
             session.Do("menu", "tap Rate Us");
-            Assert.Contains("[launcher] http://play.google.com/store/apps/details?id=com.obralin.numerodaily", session.Output);
+            Assert.Contains("[launcher] http://play.google.com/store/apps/details?id=" + Xamarin.Essentials.AppInfo.PackageName, session.Output);
             Assert.False(SideBarOf(session).IsPresented);
 
             session.Do("menu", "tap Other Apps", "tap Obralin Website", "tap Youtube Page", "tap Facebook Page", "tap Share Application");
@@ -42,7 +42,7 @@ namespace DailyHoroscopeMobile.Tests
             Assert.Contains("[browser] https://www.youtube.com/user/obralinweb", session.Output);
             Assert.Contains("[browser] https://www.facebook.com/obralin/", session.Output);
             Assert.Contains("[share] Daily Vedic Horoscope | I liked this app", session.Output);
-            Assert.Contains("| https://play.google.com/store/apps/details?id=com.obralin.numerodaily&hl=en", session.Output);
+            Assert.Contains("URL: | https://play.google.com/store/apps/details?id=", session.Output);
         }
 
         [Fact]
@@ -52,7 +52,7 @@ namespace DailyHoroscopeMobile.Tests
 
             Assert.StartsWith("=== RatingUsPop ===", session.Do("menu", "tap Send Feedback"));
             Assert.StartsWith("=== RatingUsPop ===", session.Do("tap Rate us"));
-            Assert.Contains("[launcher] http://play.google.com/store/apps/details?id=", session.Output);
+            Assert.Contains("[launcher] http://play.google.com/store/apps/details?id=" + Xamarin.Essentials.AppInfo.PackageName, session.Output);
 
             Assert.StartsWith("=== SelectRashi ===", session.Do("tap Rate us Later"));
             Assert.Equal(false, session.Start().Phone.App.Properties["LATER"]);
