@@ -30,18 +30,6 @@ namespace Host
 
         public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == Thread)
-            {
-                d(state);
-                return;
-            }
-            using var done = new ManualResetEventSlim();
-            queue.Add(() => { d(state); done.Set(); });
-            done.Wait();
-        }
-
         public override void OperationStarted() => Interlocked.Increment(ref operations);
 
         public override void OperationCompleted()

@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft.AppCenter, .Analytics and .Crashes packages (not served here): the
-// analytics service is not rebuilt; Start records nothing and TrackError keeps the errors in memory.
+// analytics service is not rebuilt: Start and TrackError send nothing anywhere.
 using System;
 using System.Collections.Generic;
 
@@ -24,11 +24,8 @@ namespace Microsoft.AppCenter.Crashes
 {
     public class Crashes
     {
-        public static List<Exception> TrackedErrors { get; } = new List<Exception>();
-
         public static void TrackError(Exception exception, IDictionary<string, string> properties = null)
         {
-            TrackedErrors.Add(exception);
         }
     }
 }
