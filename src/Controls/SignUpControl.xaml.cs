@@ -112,6 +112,12 @@ namespace DailyHoroscopeMobile.Controls
                             return true;
                         }
                     }
+                    else
+                    {
+                        DailyHoroscopeMobile.Models.Global.ClosePopup();
+
+                        await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "Sorry! We couldn't create your account."), true);
+                    }
                 }
             }
             catch (Exception ex)

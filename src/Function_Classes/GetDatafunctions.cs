@@ -33,7 +33,8 @@ namespace DailyHoroscopeMobile.Function_Classes
 
         /// <summary>
         /// Results go only to shared DailyHoroscope state. Steps must run in this order: round to 2
-        /// places, shift into the sign, split off the minutes, then round to a whole degree.
+        /// places, shift into the birth sign, round again, split off the minutes, then round to a
+        /// whole degree.
         /// </summary>
         public void GetUserData(DateTime Dob)
         {
@@ -45,8 +46,16 @@ namespace DailyHoroscopeMobile.Function_Classes
 
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
 
-            // getdegree shifts by the sign in CurrentSign, not UserSign.
+            // getdegree shifts by the sign in CurrentSign, so it is set to the birth sign for the
+            // call and put back after.
+            string currentSign = DailyHoroscope.CurrentSign;
+            DailyHoroscope.CurrentSign = DailyHoroscope.UserSign;
             getdegree(DailyHoroscope.MoonPosition);
+            DailyHoroscope.CurrentSign = currentSign;
+
+            // The subtraction can leave a long binary tail; rounding again keeps the minutes to
+            // two digits.
+            DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
 
             convertdegeeinminutes();
 

@@ -53,6 +53,11 @@ namespace DailyHoroscopeMobile.Views
                             "A password recovery link has been sent to your email id. Please check your email in a few minutes" + Environment.NewLine + Environment.NewLine +
                             "If you don't find the email in your inbox, please look in the Updates, Promotions & the Spam folders too."), true);
                     }
+                    else
+                    {
+                        Global.ClosePopup();
+                        await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Sorry! We couldn't send you a password retrieval link"), true);
+                    }
                 }
                 else
                 {

@@ -94,7 +94,8 @@ namespace DailyHoroscopeMobile.Views
             // The data for the new date is loaded before NextDayData is built, so that page reads
             // values already fetched; PreviousDay leaves this to the MainHoroscope constructor.
             GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.DateTimeNow);
-            await Navigation.PushAsync(new NextDayData(), false);
+            // NextDayData steps back only from tomorrow on, so today or an earlier day stays here.
+            await Navigation.PushAsync(DailyHoroscope.DateTimeNow.Date > DateTime.Now.Date ? new NextDayData() : (Page)new MainHoroscope(), false);
             Navigation.RemovePage(this);
         }
     }

@@ -44,6 +44,9 @@ namespace DailyHoroscopeMobile.Views
             var request = new RestSharp.RestRequest(URL, RestSharp.Method.GET);
 
             var restresponse = client.Execute(request);
+            // With no network or a failed request the list stays as it was.
+            if (!restresponse.IsSuccessful)
+                return;
             // The response must be a JSON object holding a "cities" array; each entry's text
             // becomes one list row.
             JObject data = JObject.Parse(restresponse.Content);

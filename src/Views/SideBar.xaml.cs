@@ -32,11 +32,11 @@ namespace DailyHoroscopeMobile.Views
             var page2 = new MasterPageItem() { id = 2, Title = "Change Rashi", Icon = "changeuser.png" };
             var page3 = new MasterPageItem() { id = 3, Title = "Rate Us", Icon = "Rateus.png" };
             var page4 = new MasterPageItem() { id = 4, Title = "Send Feedback ", Icon = "feedbackalpha.png" };
-            var page5 = new MasterPageItem() { id = 5, Title = Title = "Obralin Website", Icon = "website.png" };
-            var page6 = new MasterPageItem() { id = 6, Title = Title = "Youtube Page", Icon = "youtube.png" };
-            var page7 = new MasterPageItem() { id = 7, Title = Title = "Facebook Page", Icon = "fb.png" };
-            var page8 = new MasterPageItem() { id = 8, Title = Title = "Share Application", Icon = "share.png" };
-            var page9 = new MasterPageItem() { id = 9, Title = Title = "Other Apps", Icon = "otherapp.png" };
+            var page5 = new MasterPageItem() { id = 5, Title = "Obralin Website", Icon = "website.png" };
+            var page6 = new MasterPageItem() { id = 6, Title = "Youtube Page", Icon = "youtube.png" };
+            var page7 = new MasterPageItem() { id = 7, Title = "Facebook Page", Icon = "fb.png" };
+            var page8 = new MasterPageItem() { id = 8, Title = "Share Application", Icon = "share.png" };
+            var page9 = new MasterPageItem() { id = 9, Title = "Other Apps", Icon = "otherapp.png" };
             var page10 = new MasterPageItem() { id = 10, Title = "Logout", Icon = "logout.png" };
 
             // Adding menu items to menuList

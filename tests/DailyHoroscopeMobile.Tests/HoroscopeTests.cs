@@ -85,6 +85,19 @@ namespace DailyHoroscopeMobile.Tests
         }
 
         [Fact]
+        public void NextDayFromAnEarlierDayStaysOnTheMainPage()
+        {
+            using var session = new Session().Start();
+            session.Do("tap Taurus");
+            DailyHoroscope.DateTimeNow = DateTime.Today.AddDays(-1);
+
+            string today = session.Do("tap Next day");
+
+            Assert.StartsWith("=== MainHoroscope ===", today);
+            Assert.Contains(Day(DateTime.Today), today);
+        }
+
+        [Fact]
         public void TheFinanceTabShowsItsOwnDayWhenTheHoroscopeTabHasMovedOn()
         {
             using var session = new Session().Start();
@@ -114,6 +127,11 @@ namespace DailyHoroscopeMobile.Tests
             DailyHoroscope.MoonPosition = 12;
             data.convertdegeeinminutes();
             Assert.Equal("0", DailyHoroscope.Minutes);
+
+            // The birth Moon at 53.16 lies in Taurus, whatever sign the Moon is in today.
+            DailyHoroscope.CurrentSign = "Capricorn";
+            data.GetUserData(new DateTime(1995, 8, 20));
+            Assert.Equal(("Taurus", 23.0, "16", "Capricorn"), (DailyHoroscope.UserSign, DailyHoroscope.MoonPosition, DailyHoroscope.Minutes, DailyHoroscope.CurrentSign));
         }
 
         [Theory]

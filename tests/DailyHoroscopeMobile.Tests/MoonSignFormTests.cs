@@ -75,5 +75,21 @@ namespace DailyHoroscopeMobile.Tests
             Assert.StartsWith("=== UserDetailsPage ===", details);
             Assert.Contains("[New Delhi]", details);
         }
+
+        [Fact]
+        public void TheCityPopupStaysOpenWhenTheServiceCannotBeReached()
+        {
+            string service = Environment.GetEnvironmentVariable("HOROSCOPE_SERVICE_URL");
+            Environment.SetEnvironmentVariable("HOROSCOPE_SERVICE_URL", "http://127.0.0.1:" + Session.FreePort());
+            try
+            {
+                using var session = new Session().Start("PagePop", "India");
+                Assert.StartsWith("=== PagePop ===", session.Do("type EntryCity ne"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HOROSCOPE_SERVICE_URL", service);
+            }
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace DailyHoroscopeMobile.Views.PopupPages
 
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Device.InvokeOnMainThreadAsync(() =>
                 {
                     //Header label
                     lblHeading.Text = "Daily Vedic Horoscope";

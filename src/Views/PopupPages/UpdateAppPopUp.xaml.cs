@@ -29,7 +29,7 @@ namespace DailyHoroscopeMobile.Views.PopupPages
         /// <returns></returns>
         public async Task LoadInterface()
         {
-            await Task.Run(() =>
+            await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
             {
                 this.lblHeading.Text = "Update Available";
                 this.lblSubheading.Text = "There's a new version avaialble.";
