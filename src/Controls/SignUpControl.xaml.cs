@@ -73,7 +73,7 @@ namespace DailyHoroscopeMobile.Controls
 
                     if (signup)
                     {
-                        DailyHoroscopeMobile.Models.Global.ClosePopup(); 
+                        Global.ClosePopup(); 
 
                         await Navigation.PopModalAsync();
                     }
@@ -85,7 +85,7 @@ namespace DailyHoroscopeMobile.Controls
             }
         }
 
-        private async Task<bool> SignUpStep1(DailyHoroscopeMobile.YouTubeAuth.UserLoginInfo userLoginInfo)
+        private async Task<bool> SignUpStep1(UserLoginInfo userLoginInfo)
         {
             try
             {
@@ -95,7 +95,7 @@ namespace DailyHoroscopeMobile.Controls
 
                 if (isUserExist)
                 {
-                    DailyHoroscopeMobile.Models.Global.ClosePopup();
+                    Global.ClosePopup();
 
                     await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "Someone's already using that email."), true);
                 }
@@ -114,7 +114,7 @@ namespace DailyHoroscopeMobile.Controls
                     }
                     else
                     {
-                        DailyHoroscopeMobile.Models.Global.ClosePopup();
+                        Global.ClosePopup();
 
                         await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "Sorry! We couldn't create your account."), true);
                     }
@@ -122,14 +122,14 @@ namespace DailyHoroscopeMobile.Controls
             }
             catch (Exception ex)
             {
-                DailyHoroscopeMobile.Models.Global.ClosePopup();
+                Global.ClosePopup();
 
                 await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", ex.Message), true);
             }
             return false;
         }
 
-        private async Task<bool> SignUpStep2(DailyHoroscopeMobile.YouTubeAuth.UserLoginInfo userLoginInfo)
+        private async Task<bool> SignUpStep2(UserLoginInfo userLoginInfo)
         {
 
            UserLoginModel userInfo = await AstroAPI.GetUser(userLoginInfo.EmailId.Trim());
@@ -140,7 +140,7 @@ namespace DailyHoroscopeMobile.Controls
 
             if (emailId != null && verified)
             {
-                Global.LoginModel = new DailyHoroscopeMobile.Models.LoginModel();
+                Global.LoginModel = new LoginModel();
 
                 Global.LoginModel.Name = userInfo.Data.Name;
 

@@ -28,16 +28,16 @@ namespace DailyHoroscopeMobile.Views
             var GetDatafunctionsInstance = GetDatafunctions.Instance;
             // Loads the moon data for the finance date first, because the Currentpos label below
             // reads CurrentSign, MoonPosition and Minutes from it.
-            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate);
+            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscope.Financedate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
 
 
-            Currentdate.Text = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date.ToString("dd MMMM yyyy");
-            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscopeMobile.Models.Global.DailyHoroscope.UserSign), DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date);
-            SunSignImage.Source = DailyHoroscopeMobile.Models.Global.DailyHoroscope.UserSign.ToLower() + ".png";
+            Currentdate.Text = DailyHoroscope.Financedate.Date.ToString("dd MMMM yyyy");
+            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.UserSign), DailyHoroscope.Financedate.Date);
+            SunSignImage.Source = DailyHoroscope.UserSign.ToLower() + ".png";
             // Produces text such as "Taurus 12° 30'", with degrees and then arc minutes.
-            Currentpos.Text = DailyHoroscopeMobile.Models.Global.DailyHoroscope.CurrentSign + " " + DailyHoroscopeMobile.Models.Global.DailyHoroscope.MoonPosition.ToString() + "° " + DailyHoroscopeMobile.Models.Global.DailyHoroscope.Minutes + "'";
+            Currentpos.Text = DailyHoroscope.CurrentSign + " " + DailyHoroscope.MoonPosition.ToString() + "° " + DailyHoroscope.Minutes + "'";
         }
         public string ToTitleCase(string str)
         {
@@ -51,24 +51,24 @@ namespace DailyHoroscopeMobile.Views
             // Date strips the time of day, so each press moves exactly one calendar day forward
             // from midnight. The date and DayName are set before the data is fetched so the next
             // page reads matching values.
-            DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.Date.AddDays(1);
-            DailyHoroscopeMobile.Models.Global.DailyHoroscope.DayName = DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate.ToString("dddd");
+            DailyHoroscope.Financedate = DailyHoroscope.Financedate.Date.AddDays(1);
+            DailyHoroscope.DayName = DailyHoroscope.Financedate.ToString("dddd");
             var GetDatafunctionsInstance = GetDatafunctions.Instance;
-            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscopeMobile.Models.Global.DailyHoroscope.Financedate);
+            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscope.Financedate);
             // The new page is pushed before this one is removed, so the stack never lacks a page.
             // Back then skips the earlier day.
-            await Navigation.PushAsync(new Views.NextdayFinance(),false);
+            await Navigation.PushAsync(new NextdayFinance(),false);
             Navigation.RemovePage(this);
         }
 
         private async void ImageButton_Clicked_1(object sender, EventArgs e)
         {
-            await Xamarin.Essentials.Browser.OpenAsync("https://developer.example/", BrowserLaunchMode.External);
+            await Browser.OpenAsync("https://developer.example/", BrowserLaunchMode.External);
         }
 
         private async void ImageButton_Clicked_2(object sender, EventArgs e)
         {
-            await Xamarin.Essentials.Browser.OpenAsync("https://horoscope-publisher.example/", BrowserLaunchMode.External);
+            await Browser.OpenAsync("https://horoscope-publisher.example/", BrowserLaunchMode.External);
         }
     }
 }

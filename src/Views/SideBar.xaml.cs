@@ -85,7 +85,7 @@ namespace DailyHoroscopeMobile.Views
                     IsPresented = false;
                     break;
                 case 4:
-                    await PopupNavigation.Instance.PushAsync(new DailyHoroscopeMobile.Views.RatingUsPop());
+                    await PopupNavigation.Instance.PushAsync(new RatingUsPop());
                     IsPresented = false;
                     break;
                 // The browser entries leave IsPresented untouched, so the drawer keeps its current

@@ -27,14 +27,14 @@ namespace DailyHoroscopeMobile.Views
         public void display()
         {
             // Data is loaded for the travel date before the labels below read it.
-            GetDatafunctions.Instance.GetCurrentRashidata(Models.Global.DailyHoroscope.Trevaldate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
-            Currentdate.Text = Models.Global.DailyHoroscope.Trevaldate.Date.ToString("dd MMMM yyyy");
-            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(Models.Global.DailyHoroscope.UserSign), Models.Global.DailyHoroscope.Trevaldate.Date);
-            SunSignImage.Source = Models.Global.DailyHoroscope.UserSign.ToLower() + ".png";
+            Currentdate.Text = DailyHoroscope.Trevaldate.Date.ToString("dd MMMM yyyy");
+            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.UserSign), DailyHoroscope.Trevaldate.Date);
+            SunSignImage.Source = DailyHoroscope.UserSign.ToLower() + ".png";
             // The format is sign, degrees, then minutes.
-            Currentpos.Text = Models.Global.DailyHoroscope.CurrentSign + " " + Models.Global.DailyHoroscope.MoonPosition + "° " + Models.Global.DailyHoroscope.Minutes + "'";
+            Currentpos.Text = DailyHoroscope.CurrentSign + " " + DailyHoroscope.MoonPosition + "° " + DailyHoroscope.Minutes + "'";
         }
 
 
@@ -65,11 +65,11 @@ namespace DailyHoroscopeMobile.Views
 
             // Drops the time of day before adding a day, so the date shown and the value read by
             // the next page are both midnight of the following day.
-            Models.Global.DailyHoroscope.Trevaldate = Models.Global.DailyHoroscope.Trevaldate.Date.AddDays(1);
-            Models.Global.DailyHoroscope.DayName = Models.Global.DailyHoroscope.Trevaldate.ToString("dddd");
+            DailyHoroscope.Trevaldate = DailyHoroscope.Trevaldate.Date.AddDays(1);
+            DailyHoroscope.DayName = DailyHoroscope.Trevaldate.ToString("dddd");
             // Data is reloaded for the new date before the next page is built, so that page reads
             // values for the following day.
-            GetDatafunctions.Instance.GetCurrentRashidata(Models.Global.DailyHoroscope.Trevaldate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
 
             // The next page is pushed first and this page removed after, so the navigation stack
             // is never empty.
