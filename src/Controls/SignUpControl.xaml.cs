@@ -69,9 +69,7 @@ namespace DailyHoroscopeMobile.Controls
 
                     userLoginInfo.Platform = AuthPlatform.Email;
 
-                    bool signup = await SignUpStep1(userLoginInfo);
-
-                    if (signup)
+                    if (await SignUpStep1(userLoginInfo))
                     {
                         Global.ClosePopup(); 
 
@@ -105,9 +103,7 @@ namespace DailyHoroscopeMobile.Controls
 
                     if (createUser)
                     {
-                        bool signUp2 = await SignUpStep2(userLoginInfo);
-
-                        if (signUp2)
+                        if (await SignUpStep2(userLoginInfo))
                         {                            
                             return true;
                         }
@@ -189,9 +185,7 @@ namespace DailyHoroscopeMobile.Controls
 
         private void Validate(object sender, TextChangedEventArgs e)
         {
-            string className = ((Entry)sender).ClassId;
-
-            switch (className)
+            switch (((Entry)sender).ClassId)
             {
                 case "Name":
 

@@ -181,8 +181,7 @@ namespace DailyHoroscopeMobile.Function_Classes
         {
             var LuckyColor = AstroManager.GetLuck();
             // Reads UserSign, so GetUserData must have run first.
-            var LuckyNumber = AstroManager.GetRashiNum(DailyHoroscope.UserSign);
-            DailyHoroscope.LuckyNumber = LuckyNumber;
+            DailyHoroscope.LuckyNumber = AstroManager.GetRashiNum(DailyHoroscope.UserSign);
         }
     }
 }

@@ -25,10 +25,9 @@ namespace DailyHoroscopeMobile.Views
 
         public void displaydata()
         {
-            var GetDatafunctionsInstance = GetDatafunctions.Instance;
             // Loads the moon data for the finance date first, because the Currentpos label below
             // reads CurrentSign, MoonPosition and Minutes from it.
-            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscope.Financedate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Financedate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
 
@@ -53,8 +52,7 @@ namespace DailyHoroscopeMobile.Views
             // page reads matching values.
             DailyHoroscope.Financedate = DailyHoroscope.Financedate.Date.AddDays(1);
             DailyHoroscope.DayName = DailyHoroscope.Financedate.ToString("dddd");
-            var GetDatafunctionsInstance = GetDatafunctions.Instance;
-            GetDatafunctionsInstance.GetCurrentRashidata(DailyHoroscope.Financedate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Financedate);
             // The new page is pushed before this one is removed, so the stack never lacks a page.
             // Back then skips the earlier day.
             await Navigation.PushAsync(new NextdayFinance(),false);

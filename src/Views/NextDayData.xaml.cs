@@ -51,8 +51,7 @@ namespace DailyHoroscopeMobile.Views
 
             // Stores the result in the shared state, so display must call this before reading the
             // lucky number.
-            string Rashi = AstrobixDat.AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
-            DailyHoroscope.LuckyNumber = Rashi;
+            DailyHoroscope.LuckyNumber = AstrobixDat.AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
 
 
         }

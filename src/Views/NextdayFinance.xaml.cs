@@ -51,8 +51,7 @@ namespace DailyHoroscopeMobile.Views
 
 		public void GetLuckNumColor()
 		{
-			string Num = AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
-			DailyHoroscope.LuckyNumber = Num;
+			DailyHoroscope.LuckyNumber = AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
 		}
 
 		private async void PreviousDay_Click(object sender, EventArgs e)

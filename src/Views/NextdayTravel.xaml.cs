@@ -58,8 +58,7 @@ namespace DailyHoroscopeMobile.Views
 
         public void GetLuckNumColor()
         {
-            string luckyNum = AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
-            DailyHoroscope.LuckyNumber = luckyNum;
+            DailyHoroscope.LuckyNumber = AstroManager.GetRashiNum(DailyHoroscope.CurrentSign);
 
         }
 

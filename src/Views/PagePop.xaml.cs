@@ -80,8 +80,7 @@ namespace DailyHoroscopeMobile.Views
             
             // Items are the strings from citiesList, so this is the city name as the service
             // returned it.
-            var SelectedItem = ((ListView)sender).SelectedItem.ToString();
-            Models.Global.DailyHoroscope.City = SelectedItem;
+            Models.Global.DailyHoroscope.City = ((ListView)sender).SelectedItem.ToString();
             // The popup is closed before the details page is pushed, so that page is not left
             // underneath the popup.
             await PopupNavigation.Instance.PopAsync(true);

@@ -100,8 +100,7 @@ namespace DailyHoroscopeMobile.UI.Pages
         {
             try
             {
-                string luckname = AstroManager.GetRashiNum(sign);
-                DailyHoroscope.LuckyNumber = luckname;
+                DailyHoroscope.LuckyNumber = AstroManager.GetRashiNum(sign);
                 // The element lookup reads the upper-cased sign, so UserSign must be set before
                 // Tatwa.
                 DailyHoroscope.UserSign = sign.ToUpper();
