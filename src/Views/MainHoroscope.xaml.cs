@@ -34,7 +34,7 @@ namespace DailyHoroscopeMobile.Views
             Currentdate.Text = DailyHoroscope.DateTimeNow.Date.ToString("dd MMMM yyyy");
             LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.UserSign),DailyHoroscope.DateTimeNow.Date);
             SunSignImage.Source = $"{DailyHoroscope.UserSign.ToLower()}.png";
-            Currentpos.Text = $"{( DailyHoroscope.CurrentSign)} {DailyHoroscope.MoonPosition}° {DailyHoroscope.Minutes}'";
+            Currentpos.Text = $"{DailyHoroscope.CurrentSign} {DailyHoroscope.MoonPosition}° {DailyHoroscope.Minutes}'";
         }
         public string ToTitleCase(string str)
         {

@@ -43,7 +43,7 @@ namespace DailyHoroscopeMobile.Views
         public string ToTitleCase(string str)
         {
             // The name is lowered first so that all-caps input such as "ARIES" becomes "Aries".
-            return (System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(str.ToLower()));
+            return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(str.ToLower());
         }
 
         public void GetLuckNumColor()

@@ -71,11 +71,11 @@ namespace DailyHoroscopeMobile.Views
             switch (item.id)
             {
                 case 1:
-                    Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(SelectRashi)));
+                    Detail = new NavigationPage(new SelectRashi());
                     IsPresented = false;
                     break;
                 case 2:
-                    Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(SelectRashi)));
+                    Detail = new NavigationPage(new SelectRashi());
                     IsPresented = false;
                     break;
                 case 3:

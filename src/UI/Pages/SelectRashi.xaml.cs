@@ -60,7 +60,7 @@ namespace DailyHoroscopeMobile.UI.Pages
         /// </summary>
         private void ImageButton_Clicked(object sender, EventArgs e)
         {
-            ((MasterDetailPage)((NavigationPage)(Application.Current.MainPage)).CurrentPage).IsPresented = true;
+            ((MasterDetailPage)((NavigationPage)Application.Current.MainPage).CurrentPage).IsPresented = true;
         }
         private async void logiclicked(object sender, EventArgs e)
         {
@@ -181,7 +181,7 @@ namespace DailyHoroscopeMobile.UI.Pages
 
         private void Menu_Clicked(object sender, EventArgs e)
         {
-            ((MasterDetailPage)((NavigationPage)(Application.Current.MainPage)).CurrentPage).IsPresented = true;
+            ((MasterDetailPage)((NavigationPage)Application.Current.MainPage).CurrentPage).IsPresented = true;
         }
         #endregion
     }
