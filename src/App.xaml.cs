@@ -36,7 +36,7 @@ namespace DailyHoroscopeMobile
             Global.DailyHoroscope.DayName = DateTime.Now.ToString("dddd");
             Global.DailyHoroscope.DateTimeNow = DateTime.Now.Date;
             Global.DailyHoroscope.Financedate = DateTime.Now.Date;
-            Global.DailyHoroscope.Trevaldate = DateTime.Now.Date;
+            Global.DailyHoroscope.Traveldate = DateTime.Now.Date;
 
             // fetch daily horoscope data.
             GetDatafunctions.Instance.GetCurrentRashidata(DateTime.Now.Date);

@@ -11,10 +11,10 @@ namespace DailyHoroscopeMobile
     public interface ISQLite
     {
         SQLiteConnection GetConnectionWithCreateDatabase();
-        void TostMessage(string message);
+        void ToastMessage(string message);
         List<DataModel> Rashifal();
         List<DataModel> Finance();
-        List<DataModel> GetTreavel();
+        List<DataModel> GetTravel();
         List<Country> GetCountries();
         List<City> GetCities(int id);
         GetDirection GetCityByName(string str);

@@ -49,7 +49,7 @@ namespace DailyHoroscopeMobile.DataBase
             return connection;
         }
 
-        public void TostMessage(string message)
+        public void ToastMessage(string message)
         {
             Toast.MakeText(message, ToastLength.Short).Show();
         }
@@ -63,7 +63,7 @@ namespace DailyHoroscopeMobile.DataBase
 
         public List<DataModel> Finance() => Readings("Finance");
 
-        public List<DataModel> GetTreavel() => Readings("Travel");
+        public List<DataModel> GetTravel() => Readings("Travel");
 
         public List<Country> GetCountries()
         {
@@ -142,7 +142,7 @@ namespace DailyHoroscopeMobile.DataBase
 
         public void CloseAppWithToast()
         {
-            TostMessage("Thank you for using Daily Vedic Horoscope");
+            ToastMessage("Thank you for using Daily Vedic Horoscope");
             Application.Current.Quit();
         }
     }

@@ -57,14 +57,14 @@ namespace DailyHoroscopeMobile.Function_Classes
             // two digits.
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
 
-            convertdegeeinminutes();
+            convertdegreeinminutes();
 
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition);
 
         }
 
 
-        public void convertdegeeinminutes()
+        public void convertdegreeinminutes()
         {
             // Invariant culture keeps '.' as the separator on any device locale. 12.45 gives "45".
             // A whole value such as 12 has no second part, so the index throws and the catch
@@ -169,7 +169,7 @@ namespace DailyHoroscopeMobile.Function_Classes
             // again keeps the minutes to two digits.
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
 
-            convertdegeeinminutes();
+            convertdegreeinminutes();
 
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition);
 

@@ -20,7 +20,7 @@ namespace DailyHoroscopeMobile.Models
             public static string DayName;
             public static DateTime DateTimeNow;
             public static DateTime Financedate;
-            public static DateTime Trevaldate;
+            public static DateTime Traveldate;
             public static string UserSign;
             public static string CurrentSign;
             public static double MoonPosition;

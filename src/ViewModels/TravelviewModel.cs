@@ -5,6 +5,6 @@ namespace DailyHoroscopeMobile.ViewModels
 {
     public class TravelviewModel : BaseViewModel
     {
-        public string Travelstring { get; } = RashifalviewModel.ReadingForHouse(DependencyService.Get<ISQLite>().GetTreavel());
+        public string Travelstring { get; } = RashifalviewModel.ReadingForHouse(DependencyService.Get<ISQLite>().GetTravel());
     }
 }

@@ -30,13 +30,13 @@ namespace DailyHoroscopeMobile.Views
         public void display()
         {
             
-            Currentdate.Text = DailyHoroscope.Trevaldate.Date.ToString("dd MMMM yyyy");
+            Currentdate.Text = DailyHoroscope.Traveldate.Date.ToString("dd MMMM yyyy");
 
             GetLuckNumColor();
 
             // The sign is title-cased before the lookup. "LEO" or "leo" becomes "Leo" in the
             // current culture.
-            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.CurrentSign), DailyHoroscope.Trevaldate.Date);
+            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.CurrentSign), DailyHoroscope.Traveldate.Date);
             // The image file name is the user's sign in lower case with ".png" added, so "Leo"
             // gives "leo.png".
             SunSignImage.Source = DailyHoroscope.UserSign.ToLower()+ ".png";
@@ -67,12 +67,12 @@ namespace DailyHoroscopeMobile.Views
 
             // Adding to the date part drops any time of day, so the comparisons with
             // DateTime.Now.Date in PreviousDay_Click match exactly.
-            DailyHoroscope.Trevaldate = DailyHoroscope.Trevaldate.Date.AddDays(1);
-            DailyHoroscope.DayName = DailyHoroscope.Trevaldate.ToString("dddd");
+            DailyHoroscope.Traveldate = DailyHoroscope.Traveldate.Date.AddDays(1);
+            DailyHoroscope.DayName = DailyHoroscope.Traveldate.ToString("dddd");
 
             // The shared rashi data must be reloaded for the new date before the new page is
             // built, because its constructor reads that data in display().
-            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Traveldate);
             // The new page is pushed first and this one removed after, so the stack holds one
             // travel page and Back does not walk through every day visited.
             await Navigation.PushAsync(new NextdayTravel(), false);
@@ -95,19 +95,19 @@ namespace DailyHoroscopeMobile.Views
             // Only tomorrow or a later day is stepped back. On tomorrow, stepping back reaches
             // today, which TravelHoroscope shows, so that page is pushed instead. On today or an
             // earlier day, nothing happens.
-            if(DailyHoroscope.Trevaldate.Date == DateTime.Now.Date.AddDays(1))
+            if(DailyHoroscope.Traveldate.Date == DateTime.Now.Date.AddDays(1))
             {
-                DailyHoroscope.Trevaldate = DailyHoroscope.Trevaldate.Date.AddDays(-1);
-                DailyHoroscope.DayName = DailyHoroscope.Trevaldate.ToString("dddd");
-                GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
+                DailyHoroscope.Traveldate = DailyHoroscope.Traveldate.Date.AddDays(-1);
+                DailyHoroscope.DayName = DailyHoroscope.Traveldate.ToString("dddd");
+                GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Traveldate);
                 await Navigation.PushAsync(new TravelHoroscope(), false);
                 Navigation.RemovePage(this);
             }
-            else if(DailyHoroscope.Trevaldate.Date > DateTime.Now.Date.AddDays(1))
+            else if(DailyHoroscope.Traveldate.Date > DateTime.Now.Date.AddDays(1))
             {
-                DailyHoroscope.Trevaldate = DailyHoroscope.Trevaldate.Date.AddDays(-1);
-                DailyHoroscope.DayName = DailyHoroscope.Trevaldate.ToString("dddd");
-                GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
+                DailyHoroscope.Traveldate = DailyHoroscope.Traveldate.Date.AddDays(-1);
+                DailyHoroscope.DayName = DailyHoroscope.Traveldate.ToString("dddd");
+                GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Traveldate);
                 await Navigation.PushAsync(new NextdayTravel(), false);
                 Navigation.RemovePage(this);
             }

@@ -27,11 +27,11 @@ namespace DailyHoroscopeMobile.Views
         public void display()
         {
             // Data is loaded for the travel date before the labels below read it.
-            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Traveldate);
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
-            Currentdate.Text = DailyHoroscope.Trevaldate.Date.ToString("dd MMMM yyyy");
-            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.UserSign), DailyHoroscope.Trevaldate.Date);
+            Currentdate.Text = DailyHoroscope.Traveldate.Date.ToString("dd MMMM yyyy");
+            LuckyNumber.Text = Getluckynumber.GetLuckyNum(ToTitleCase(DailyHoroscope.UserSign), DailyHoroscope.Traveldate.Date);
             SunSignImage.Source = DailyHoroscope.UserSign.ToLower() + ".png";
             // The format is sign, degrees, then minutes.
             Currentpos.Text = DailyHoroscope.CurrentSign + " " + DailyHoroscope.MoonPosition + "° " + DailyHoroscope.Minutes + "'";
@@ -65,11 +65,11 @@ namespace DailyHoroscopeMobile.Views
 
             // Drops the time of day before adding a day, so the date shown and the value read by
             // the next page are both midnight of the following day.
-            DailyHoroscope.Trevaldate = DailyHoroscope.Trevaldate.Date.AddDays(1);
-            DailyHoroscope.DayName = DailyHoroscope.Trevaldate.ToString("dddd");
+            DailyHoroscope.Traveldate = DailyHoroscope.Traveldate.Date.AddDays(1);
+            DailyHoroscope.DayName = DailyHoroscope.Traveldate.ToString("dddd");
             // Data is reloaded for the new date before the next page is built, so that page reads
             // values for the following day.
-            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Trevaldate);
+            GetDatafunctions.Instance.GetCurrentRashidata(DailyHoroscope.Traveldate);
 
             // The next page is pushed first and this page removed after, so the navigation stack
             // is never empty.

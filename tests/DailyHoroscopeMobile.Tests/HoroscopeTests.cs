@@ -122,10 +122,10 @@ namespace DailyHoroscopeMobile.Tests
             Assert.Equal(7.30, DailyHoroscope.MoonPosition, 6);
 
             DailyHoroscope.MoonPosition = 12.45;
-            data.convertdegeeinminutes();
+            data.convertdegreeinminutes();
             Assert.Equal("45", DailyHoroscope.Minutes);
             DailyHoroscope.MoonPosition = 12;
-            data.convertdegeeinminutes();
+            data.convertdegreeinminutes();
             Assert.Equal("0", DailyHoroscope.Minutes);
 
             // The birth Moon at 53.16 lies in Taurus, whatever sign the Moon is in today.

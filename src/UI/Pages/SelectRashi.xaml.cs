@@ -42,7 +42,7 @@ namespace DailyHoroscopeMobile.UI.Pages
                 DailyHoroscope.DayName = DateTime.Now.ToString("dddd");
                 DailyHoroscope.DateTimeNow = DateTime.Now.Date;
                 DailyHoroscope.Financedate = DateTime.Now.Date;
-                DailyHoroscope.Trevaldate = DateTime.Now.Date;
+                DailyHoroscope.Traveldate = DateTime.Now.Date;
 
                 // Runs after the DailyHoroscope dates are set to today, so the loaded data and the
                 // stored dates agree.

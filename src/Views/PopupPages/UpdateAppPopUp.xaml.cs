@@ -56,7 +56,7 @@ namespace DailyHoroscopeMobile.Views.PopupPages
             // store.
             await PopupNavigation.Instance.PopAsync();
 
-            //Open the store page to get the latest versio nof the app.
+            //Open the store page to get the latest version of the app.
             await Launcher.OpenAsync(new Uri("http://play.google.com/store/apps/details?id=" + AppInfo.PackageName));
 
         }
