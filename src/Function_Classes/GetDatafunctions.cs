@@ -40,9 +40,9 @@ namespace DailyHoroscopeMobile.Function_Classes
         {
             // The clock time and place are fixed, so the result depends only on the calendar date
             // of Dob.
-            var _basicAstro = AstroManager.CalculatePlanets(new DateTime(Dob.Year, Dob.Month, Dob.Day, 5, 30, 0), 5.30, 77.13, Calculator.LongitudeEastWest.East, 28.37, Calculator.LatitudeNorthSouth.North, Calculator.AyanamshName.Lahiri);
-            DailyHoroscope.UserSign = _basicAstro.Sign.ToString();
-            DailyHoroscope.MoonPosition = _basicAstro.GetPlanetPos(CalcManager.PlanetEnu.Moon);
+            var basicAstro = AstroManager.CalculatePlanets(new DateTime(Dob.Year, Dob.Month, Dob.Day, 5, 30, 0), 5.30, 77.13, Calculator.LongitudeEastWest.East, 28.37, Calculator.LatitudeNorthSouth.North, Calculator.AyanamshName.Lahiri);
+            DailyHoroscope.UserSign = basicAstro.Sign.ToString();
+            DailyHoroscope.MoonPosition = basicAstro.GetPlanetPos(CalcManager.PlanetEnu.Moon);
 
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
 
@@ -159,9 +159,9 @@ namespace DailyHoroscopeMobile.Function_Classes
 
         public void GetCurrentRashidata(DateTime date)
         {
-            var _basicAstro = AstroManager.CalculatePlanets(new DateTime(date.Year, date.Month, date.Day, 5, 30, 0), 5.30, 77.13, Calculator.LongitudeEastWest.East, 28.37, Calculator.LatitudeNorthSouth.North, Calculator.AyanamshName.Lahiri);
-            DailyHoroscope.CurrentSign = _basicAstro.Sign.ToString();
-            DailyHoroscope.MoonPosition = _basicAstro.GetPlanetPos(CalcManager.PlanetEnu.Moon);
+            var basicAstro = AstroManager.CalculatePlanets(new DateTime(date.Year, date.Month, date.Day, 5, 30, 0), 5.30, 77.13, Calculator.LongitudeEastWest.East, 28.37, Calculator.LatitudeNorthSouth.North, Calculator.AyanamshName.Lahiri);
+            DailyHoroscope.CurrentSign = basicAstro.Sign.ToString();
+            DailyHoroscope.MoonPosition = basicAstro.GetPlanetPos(CalcManager.PlanetEnu.Moon);
             DailyHoroscope.MoonPosition = Math.Round(DailyHoroscope.MoonPosition, 2);
             getdegree(DailyHoroscope.MoonPosition);
 
